@@ -53,6 +53,7 @@ namespace PersVcs
 
             // Default comment for versions recorded during this session.
             AppVars.RevisionComment = "Latest Reload";
+            DatabaseFile.CreateDatabase(); //first start only: the database file and its table
             IVersionRepository versionRepo = new VersionRepository();
             versionRepo.Purge(); //clear the version table
             versionRepo.ResetId(); //set id of the version table to zero
