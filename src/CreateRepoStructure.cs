@@ -22,9 +22,9 @@ namespace PersVcs
                 GetFileListing(path);
                 return;
             }
-            // Takes the text after the last backslash, so C:\docs\work gives "work"; a trailing
-            // backslash gives an empty name.
-            int pos = path.LastIndexOf(Separator, StringComparison.Ordinal);
+            // Takes the text after the last separator, so C:\docs\work (or /root/work under Mono)
+            // gives "work"; a trailing separator gives an empty name.
+            int pos = path.LastIndexOfAny(new[] { Separator[0], Path.DirectorySeparatorChar });
             int length = path.Length - pos;
             AppVars.SearchPath = path.Substring(pos + 1, length - 1);
             if (File.Exists(AppVars.RepoDir + AppVars.SearchPath + AppVars.SearchPathArc))

@@ -164,8 +164,9 @@ namespace PersVcs
             var resultFiles = Files.Where(fileInfo => fileInfo.ToString().Contains(CONTENT_VER));
             foreach (FileInfo file in resultFiles)
             {
-                // The selection handler reads each item back through ToString.
-                lVersions.Items.Add(file);
+                // The selection handler reads each item back through ToString, so the name is
+                // added: a FileInfo prints its full path under Mono.
+                lVersions.Items.Add(file.Name);
             }
         }
 

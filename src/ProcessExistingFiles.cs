@@ -45,16 +45,12 @@ namespace PersVcs
                     }
                     else //changes found - new version needed
                     {
-                        // Raised in memory, so the database row gets the new number, e.g. 3
-                        // becomes 4; SetVersionControlXml receives only names and paths.
-                        vc.Version++;
-
                         //get the name differently because its a different input
                         var srcName = Path.GetFileName(vc.SrcLocation);
 
-                        //create a new version control (basically capture changes and create new .xml)
+                        //create a new version control (capture changes, create new .xml and its
+                        //row in the database with the next number, e.g. 3 becomes 4)
                         VersionControl.SetVersionControlXml(srcName, vc.SrcLocation, vc.RepoLocation);
-                        new CreateEntity(vc); //update the database
                     }
                 }
             }

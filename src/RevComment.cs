@@ -33,7 +33,8 @@ namespace PersVcs
            // Processing runs only after the comment is set, because the version and content
            // records read AppVars.RevisionComment.
            WatchDir.ProcessChanges(AppVars.ChangedFile); 
-            this.Dispose();
+            // Close ends ShowDialog; under Mono, Dispose here would leave the main window disabled.
+            this.Close();
         }
     }
 }

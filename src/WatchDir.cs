@@ -30,8 +30,8 @@ namespace PersVcs
    {
       private const string AST = "*.*";
       /// <summary>
-      /// _fTry is shared static state set by GetPath, so overlapping events from the watcher thread
-      /// can overwrite it.
+      /// _fTry is shared static state set by GetPath; OnChanged handles one event at a time, so
+      /// overlapping events from the watcher threads do not overwrite it.
       /// </summary>
       private static string _fTry = string.Empty;
 
@@ -136,6 +136,9 @@ namespace PersVcs
       /// <param name="sender"><see cref="object"/></param>
       /// <param name="e"><see cref="FileSystemEventArgs"/></param>
       /// <exclude />
+      // One save raises several Changed events: the next waits until the comment of the first is
+      // recorded, then finds the hash unchanged and asks nothing.
+      [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.Synchronized )]
       private static void OnChanged( object sender , FileSystemEventArgs e )
       {
          // Only Changed events for files that still exist go on; a delete or a path gone before
