@@ -158,14 +158,14 @@ namespace PersVcs {
 
         public List<Version> SelectByVerId(int? verId) {
 
-            return null;
+            return SelectByVerID(verId);
 
         }
 
 
         public List<Version> SelectByVerId(int? verId, int count) {
 
-            return null;
+            return SelectByVerID(verId, count);
 
         }
 
@@ -498,7 +498,7 @@ namespace PersVcs {
 
         public int DeleteByVerId(int? verId) {
 
-            return 0;
+            return DeleteByVerID(verId);
 
         }
 
