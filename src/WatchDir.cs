@@ -126,8 +126,10 @@ namespace PersVcs
       /// <exclude />
       private static void GetPath( List<string> cFolders , List<string> cPaths , FileSystemEventArgs e )
       {
+         // e.Name of a file in a subfolder holds its relative path; the list holds bare file names.
+         var fileName = Path.GetFileName( e.Name );
          // ReSharper disable once AssignNullToNotNullAttribute
-         _fTry = cFolders.Contains( e.Name ) == true ? cPaths[cFolders.IndexOf( e.Name )] : null;
+         _fTry = cFolders.Contains( fileName ) == true ? cPaths[cFolders.IndexOf( fileName )] : null;
       }
       /// <summary>
       /// This function copies a file from wherever it lives to the jail, it adds a line to the version control xml file that

@@ -52,6 +52,30 @@ namespace PersVcs.Tests
         }
 
         [Fact]
+        public void ASavedChangeToAFileInASubfolderIsRecordedAsItsNextVersion()
+        {
+            string folder;
+            Sandbox.Folder(out folder);
+            var file = Path.Combine(Directory.CreateDirectory(Path.Combine(folder, "sub")).FullName, "inner" + Sandbox.Unique() + ".txt");
+            File.WriteAllText(file, "inner");
+            new Form1();
+            new CreateRepoStructure().CheckExistingFiles(folder, false);
+            var repoFolder = Sandbox.Rows(file).Single().RepoLocation;
+
+            // The watcher names a file in a subfolder by its path relative to the watched folder.
+            File.WriteAllText(file, "inner, edited");
+            var changed = new FileSystemEventArgs(WatcherChangeTypes.Changed, folder, Path.Combine("sub", Path.GetFileName(file)));
+            Sandbox.Call(typeof(WatchDir), "GetPathFolderData", changed);
+            AppVars.ChangedFile = changed;
+            var dialog = new RevComment();
+            dialog.txtRev.Text = "edited inside sub";
+            Sandbox.Call(dialog, "button1_Click", dialog, EventArgs.Empty);
+
+            Assert.Equal(2, Sandbox.Record(repoFolder).Version);
+            Assert.Equal("edited inside sub", Sandbox.Record(repoFolder).RevisionComment);
+        }
+
+        [Fact]
         public void ClickingAFileNameShowsItsLatestDetailsAndItsVersions()
         {
             string folder;
