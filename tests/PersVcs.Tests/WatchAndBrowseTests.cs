@@ -26,14 +26,9 @@ namespace PersVcs.Tests
             var repoFolder = Sandbox.Rows(file).Single().RepoLocation;
             var name = Path.GetFileNameWithoutExtension(file);
 
-            // What OnChanged does for a changed file before it shows the dialog.
             File.WriteAllText(file, "alpha, edited");
             var changed = new FileSystemEventArgs(WatcherChangeTypes.Changed, folder, Path.GetFileName(file));
-            Sandbox.Call(typeof(WatchDir), "GetPathFolderData", changed);
-            AppVars.ChangedFile = changed;
-            var dialog = new RevComment();
-            dialog.txtRev.Text = "fixed the first line";
-            Sandbox.Call(dialog, "button1_Click", dialog, EventArgs.Empty);
+            SaveWithComment(changed, "fixed the first line");
 
             var record = Sandbox.Record(repoFolder);
             Assert.Equal(2, record.Version);
@@ -45,8 +40,7 @@ namespace PersVcs.Tests
 
             // An empty box records the next version with the fixed comment.
             File.WriteAllText(file, "alpha, edited again");
-            Sandbox.Call(typeof(WatchDir), "GetPathFolderData", changed);
-            Sandbox.Call(new RevComment(), "button1_Click", null, EventArgs.Empty);
+            SaveWithComment(changed, "");
             Assert.Equal(3, Sandbox.Record(repoFolder).Version);
             Assert.Equal("Latest ReLoad, Unknown Changes", Sandbox.Record(repoFolder).RevisionComment);
         }
@@ -64,12 +58,7 @@ namespace PersVcs.Tests
 
             // The watcher names a file in a subfolder by its path relative to the watched folder.
             File.WriteAllText(file, "inner, edited");
-            var changed = new FileSystemEventArgs(WatcherChangeTypes.Changed, folder, Path.Combine("sub", Path.GetFileName(file)));
-            Sandbox.Call(typeof(WatchDir), "GetPathFolderData", changed);
-            AppVars.ChangedFile = changed;
-            var dialog = new RevComment();
-            dialog.txtRev.Text = "edited inside sub";
-            Sandbox.Call(dialog, "button1_Click", dialog, EventArgs.Empty);
+            SaveWithComment(new FileSystemEventArgs(WatcherChangeTypes.Changed, folder, Path.Combine("sub", Path.GetFileName(file))), "edited inside sub");
 
             Assert.Equal(2, Sandbox.Record(repoFolder).Version);
             Assert.Equal("edited inside sub", Sandbox.Record(repoFolder).RevisionComment);
@@ -154,6 +143,19 @@ namespace PersVcs.Tests
             // gives error 2, "Cannot find the specified file").
             var refused = Assert.Throws<Win32Exception>(() => item.PerformClick());
             Assert.Equal(5, refused.NativeErrorCode);
+        }
+
+        /// <summary>
+        /// What OnChanged does for a changed file before it shows the dialog, then Save / Close
+        /// with the comment typed.
+        /// </summary>
+        private static void SaveWithComment(FileSystemEventArgs changed, string comment)
+        {
+            Sandbox.Call(typeof(WatchDir), "GetPathFolderData", changed);
+            AppVars.ChangedFile = changed;
+            var dialog = new RevComment();
+            dialog.txtRev.Text = comment;
+            Sandbox.Call(dialog, "button1_Click", dialog, EventArgs.Empty);
         }
 
         private static Form1 ScannedWindow(string folder)
