@@ -10,14 +10,15 @@ namespace PersVcs
         private static string UnderScore { get { return "_"; } }
 
         /// <summary>
-        /// The argument is not used; the file is chosen by AppVars.CurrentVersionNumber alone.
+        /// ver is the source file's path, as in the serializer's SrcLocation; the version is
+        /// AppVars.CurrentVersionNumber.
         /// </summary>
         public static FileContent FileContentBinaryDeserializer(string ver)
         {
             var formatter = new BinaryFormatter();
-            // This name has no source file prefix, unlike the name the serializer writes, so it
-            // only finds a file written under that bare name.
-            Stream stream = new FileStream(AppVars.BackupDir + AppVars.ContentXML + AppVars.CurrentVersionNumber + AppVars.DatExt, FileMode.Open, FileAccess.Read, FileShare.Read);
+            // The same name the serializer writes: the source file name without its extension first.
+            var fileName = Path.GetFileNameWithoutExtension(ver);
+            Stream stream = new FileStream(AppVars.BackupDir + fileName + UnderScore + AppVars.ContentXML + AppVars.CurrentVersionNumber + AppVars.DatExt, FileMode.Open, FileAccess.Read, FileShare.Read);
             var res = (FileContent)formatter.Deserialize(stream);
             stream.Close();
             return res;
@@ -30,9 +31,10 @@ namespace PersVcs
             var fileName = Path.GetFileNameWithoutExtension(fc.SrcLocation);
             // For C:\a\notes.txt at version 2 this writes \home\backup\notes_Content_Ver_2_.dat,
             // replacing any earlier file of that name.
-            Stream stream = new FileStream(AppVars.BackupDir + fileName + UnderScore + AppVars.ContentXML + AppVars.CurrentVersionNumber + AppVars.DatExt, FileMode.Create, FileAccess.Write, FileShare.None);
-            formatter.Serialize(stream, fc);
-            stream.Close();
+            using (Stream stream = new FileStream(AppVars.BackupDir + fileName + UnderScore + AppVars.ContentXML + AppVars.CurrentVersionNumber + AppVars.DatExt, FileMode.Create, FileAccess.Write, FileShare.None))
+            {
+                formatter.Serialize(stream, fc);
+            }
         }
     }
 }

@@ -50,11 +50,12 @@ namespace PersVcs
             XmlSerializer cont = new XmlSerializer(typeof(FileContent));
             // One file per version number, so earlier snapshots stay; FileMode.Create overwrites a
             // snapshot of the same number.
-            Stream files = new FileStream(fullRepoPath + AppVars.ContentXML + AppVars.CurrentVersionNumber + AppVars.ContentFileXMLExtension, FileMode.Create);
-            XmlTextWriter xw = new XmlTextWriter(files, Encoding.Unicode);
-            xw.Formatting = Formatting.Indented;
-            cont.Serialize(xw, fc);
-            xw.Close();
+            using (Stream files = new FileStream(fullRepoPath + AppVars.ContentXML + AppVars.CurrentVersionNumber + AppVars.ContentFileXMLExtension, FileMode.Create))
+            using (XmlTextWriter xw = new XmlTextWriter(files, Encoding.Unicode))
+            {
+                xw.Formatting = Formatting.Indented;
+                cont.Serialize(xw, fc);
+            }
 
 
         }
@@ -66,11 +67,12 @@ namespace PersVcs
         private static int CheckVersion(string file)
         {
             XmlSerializer ns = new XmlSerializer(typeof(VersionControlClass));
-            XmlTextReader xr = new XmlTextReader(file);
-            xr.XmlResolver = null;
-            VersionControlClass vc = (VersionControlClass)ns.Deserialize(xr);
-         
-            xr.Close();
+            VersionControlClass vc;
+            using (XmlTextReader xr = new XmlTextReader(file))
+            {
+                xr.XmlResolver = null;
+                vc = (VersionControlClass)ns.Deserialize(xr);
+            }
 
             return vc.Version;
         }

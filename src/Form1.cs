@@ -33,11 +33,13 @@ namespace PersVcs
             var xmlDeserializer = new XmlSerializer(typeof(VersionControlClass));
             // fullRepoPath must end with a directory separator, because the file name is appended
             // directly.
-            var xmlReader = new XmlTextReader(fullRepoPath + AppVars.VersionControlXML);
-            // With no resolver, the reader does not fetch external resources named in the XML.
-            xmlReader.XmlResolver = null;
-            var vcItem = (VersionControlClass)xmlDeserializer.Deserialize(xmlReader);
-            xmlReader.Close();
+            VersionControlClass vcItem;
+            using (var xmlReader = new XmlTextReader(fullRepoPath + AppVars.VersionControlXML))
+            {
+                // With no resolver, the reader does not fetch external resources named in the XML.
+                xmlReader.XmlResolver = null;
+                vcItem = (VersionControlClass)xmlDeserializer.Deserialize(xmlReader);
+            }
 
             return vcItem;
         }
@@ -118,25 +120,26 @@ namespace PersVcs
 
         private void Form1_Load(object sender, EventArgs e)
         {
-            var fbd = new FolderBrowserDialog
+            using (var fbd = new FolderBrowserDialog
             {
                 Description = "Browse to folder to Monitor",
                 ShowNewFolderButton = true
-            };
-
-            /* get user directory selection */
-            DialogResult result = fbd.ShowDialog();
-            // Cancel also skips SetDataBaseValues, so the grid stays empty and nothing is watched.
-            if (result == DialogResult.Cancel)
-                return;
-
-            /* Start watching selected directory */
-            if (Directory.Exists(fbd.SelectedPath))
+            })
             {
-                var repo = new CreateRepoStructure();
-                // Existing files are processed before the watcher starts.
-                repo.CheckExistingFiles(fbd.SelectedPath, false);
-                WatchDir.StartWatcher(fbd.SelectedPath);
+                /* get user directory selection */
+                DialogResult result = fbd.ShowDialog();
+                // Cancel also skips SetDataBaseValues, so the grid stays empty and nothing is watched.
+                if (result == DialogResult.Cancel)
+                    return;
+
+                /* Start watching selected directory */
+                if (Directory.Exists(fbd.SelectedPath))
+                {
+                    var repo = new CreateRepoStructure();
+                    // Existing files are processed before the watcher starts.
+                    repo.CheckExistingFiles(fbd.SelectedPath, false);
+                    WatchDir.StartWatcher(fbd.SelectedPath);
+                }
             }
 
             // Runs even when the selected path no longer exists.

@@ -26,10 +26,12 @@ namespace PersVcs
                 if (File.Exists(s + AppVars.VersionControlXML))
                 {
                     var xmlDeserializer = new XmlSerializer(typeof(VersionControlClass));
-                    var xmlReader = new XmlTextReader(s + AppVars.VersionControlXML);
-                    xmlReader.XmlResolver = null;
-                    var vc = (VersionControlClass)xmlDeserializer.Deserialize(xmlReader);
-                    xmlReader.Close();
+                    VersionControlClass vc;
+                    using (var xmlReader = new XmlTextReader(s + AppVars.VersionControlXML))
+                    {
+                        xmlReader.XmlResolver = null;
+                        vc = (VersionControlClass)xmlDeserializer.Deserialize(xmlReader);
+                    }
 
                     var fileName = Path.GetFileName(vc.SrcLocation);
                     cFolder.Add(fileName);

@@ -20,13 +20,11 @@ namespace PersVcs
             }
             set
             {
-                _fileName = value;
-                // The value is stored before the check, so after the exception the field still
-                // holds the too-long name.
-                if (_fileName != null && FileName.Length > FileNameMaxLength)
+                if (value != null && value.Length > FileNameMaxLength)
                 {
                     throw new ArgumentException("Max length for FileName is " + FileNameMaxLength);
                 }
+                _fileName = value;
             }
         }
         public const int SrcLocationMaxLength = 500;
@@ -39,12 +37,11 @@ namespace PersVcs
             }
             set
             {
-                _srcLocation = value;
-                // As with FileName, the field keeps the rejected value when this throws.
-                if (_srcLocation != null && SrcLocation.Length > SrcLocationMaxLength)
+                if (value != null && value.Length > SrcLocationMaxLength)
                 {
                     throw new ArgumentException("Max length for SrcLocation is " + SrcLocationMaxLength);
                 }
+                _srcLocation = value;
             }
         }
         public const int RepoLocationMaxLength = 500;
@@ -57,11 +54,11 @@ namespace PersVcs
             }
             set
             {
-                _repoLocation = value;
-                if (_repoLocation != null && RepoLocation.Length > RepoLocationMaxLength)
+                if (value != null && value.Length > RepoLocationMaxLength)
                 {
                     throw new ArgumentException("Max length for RepoLocation is " + RepoLocationMaxLength);
                 }
+                _repoLocation = value;
             }
         }
         /// <summary>

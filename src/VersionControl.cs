@@ -54,11 +54,12 @@ namespace PersVcs
         private static VersionControlClass CheckExistingVersion(string file)
         {
             XmlSerializer ns = new XmlSerializer(typeof(VersionControlClass));
-            XmlTextReader xr = new XmlTextReader(file);
-            xr.XmlResolver = null;
-            VersionControlClass vc = (VersionControlClass)ns.Deserialize(xr);
-
-            xr.Close();
+            VersionControlClass vc;
+            using (XmlTextReader xr = new XmlTextReader(file))
+            {
+                xr.XmlResolver = null;
+                vc = (VersionControlClass)ns.Deserialize(xr);
+            }
 
             return vc;
         }
@@ -79,11 +80,12 @@ namespace PersVcs
             XmlSerializer ver = new XmlSerializer(typeof(VersionControlClass));
             // FileMode.Create replaces the single record each time, so only the latest version's
             // details are kept here.
-            Stream files = new FileStream(fullRepoPath + AppVars.VersionControlXML, FileMode.Create);
-            XmlTextWriter xw = new XmlTextWriter(files, Encoding.Unicode);
-            xw.Formatting = Formatting.Indented;
-            ver.Serialize(xw, vcc);
-            xw.Close();
+            using (Stream files = new FileStream(fullRepoPath + AppVars.VersionControlXML, FileMode.Create))
+            using (XmlTextWriter xw = new XmlTextWriter(files, Encoding.Unicode))
+            {
+                xw.Formatting = Formatting.Indented;
+                ver.Serialize(xw, vcc);
+            }
         }
     }
 }

@@ -79,10 +79,12 @@ namespace PersVcs
          var s = new System.Xml.Serialization.XmlSerializer( typeof( VersionControlClass ) );
          // XmlResolver is set to null so no external entities or DTDs are fetched while reading
          // the record.
-         var tr = new System.Xml.XmlTextReader( file );
-         tr.XmlResolver = null;
-         var vers = (VersionControlClass)s.Deserialize( tr );
-         tr.Close();
+         VersionControlClass vers;
+         using( var tr = new System.Xml.XmlTextReader( file ) )
+         {
+            tr.XmlResolver = null;
+            vers = (VersionControlClass)s.Deserialize( tr );
+         }
          // The stored hash is returned for comparison with Hasher.HashFile of the live file.
          return vers.Md5Hash;
       }
@@ -162,8 +164,11 @@ namespace PersVcs
             VersionControl.SetVersionControlXml( name , e.FullPath , _fTry );
             return;
          }
-         // If _fTry is null or empty here, the record is read from AppVars.VersionControlXML
-         // alone.
+         // A file that is not in the stored list has no record to compare with.
+         if( _fTry.IsNotNullOrEmpty() == false )
+         {
+            return;
+         }
          var ht1 = CheckHash( _fTry + AppVars.VersionControlXML );
          var ht2 = Hasher.HashFile( e.FullPath );
          // Equal hashes mean the write changed no content, so the user is not asked for a comment.

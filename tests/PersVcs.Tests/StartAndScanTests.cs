@@ -59,6 +59,9 @@ namespace PersVcs.Tests
                 Assert.Equal(Hasher.HashFile(file), record.Md5Hash);
                 Assert.Equal(File.ReadAllBytes(file), Sandbox.Content(row.RepoLocation, 1).TFileContent);
                 Assert.True(File.Exists(AppVars.BackupDir + Path.GetFileNameWithoutExtension(file) + "_Content_Ver_1_.dat"));
+                // The backup reads back through the class that wrote it.
+                AppVars.CurrentVersionNumber = 1;
+                Assert.Equal(File.ReadAllBytes(file), BinarySerialzation.FileContentBinaryDeserializer(file).TFileContent);
             }
             Assert.Empty(Sandbox.Rows(files[2]));
             Assert.Equal(2, new VersionRepository().Count());

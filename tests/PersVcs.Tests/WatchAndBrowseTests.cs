@@ -43,6 +43,12 @@ namespace PersVcs.Tests
             SaveWithComment(changed, "");
             Assert.Equal(3, Sandbox.Record(repoFolder).Version);
             Assert.Equal("Latest ReLoad, Unknown Changes", Sandbox.Record(repoFolder).RevisionComment);
+
+            // A file made after the scan has no record: its save asks nothing and records nothing.
+            var untracked = Path.Combine(folder, "new" + Sandbox.Unique() + ".txt");
+            File.WriteAllText(untracked, "new");
+            Sandbox.Call(typeof(WatchDir), "OnChanged", null, new FileSystemEventArgs(WatcherChangeTypes.Changed, folder, Path.GetFileName(untracked)));
+            Assert.Empty(Sandbox.Rows(untracked));
         }
 
         [Fact]
