@@ -59,7 +59,7 @@ namespace PersVcs
             return;
          }
 // ReSharper disable RedundantNameQualifier         
-         var fsWatcher = new PersVcsFileSystemWatcher( path , AST )
+         var fsWatcher = new System.IO.FileSystemWatcher( path , AST )
 // ReSharper restore RedundantNameQualifier
          {
             NotifyFilter = NotifyFilters.FileName | NotifyFilters.LastWrite,
