@@ -133,26 +133,22 @@ namespace PersVcs
         /// </summary>
         public static string[] ImgMimeTxt()
         {
-            var imgMime = File.ReadAllLines(ImgMimeTxtFile);
-            return imgMime;
+            return File.ReadAllLines(ImgMimeTxtFile);
         }
 
         public static string[] TxtMimeTxt()
         {
-            var txtMime = File.ReadAllLines(TxtMimeTxtFile);
-            return txtMime;
+            return File.ReadAllLines(TxtMimeTxtFile);
         }
 
         public static string[] ExtensionsList()
         {
-            var extList = File.ReadAllLines(ExtensionsListFile);
-            return extList;
+            return File.ReadAllLines(ExtensionsListFile);
         }
 
         public static string[] IllegalExtensionsList()
         {
-            var extFound = File.ReadAllLines(IllegalExtensionsListFile);
-            return extFound;
+            return File.ReadAllLines(IllegalExtensionsListFile);
         }
         #endregion
     }

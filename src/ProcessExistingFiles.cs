@@ -13,12 +13,11 @@ namespace PersVcs
         /// </summary>
         public static void CheckForExistingFiles(string datFile)
         {
-            var dresult = GetFileListing(datFile);
+            var searchPath = GetFileListing(datFile);
             var cFolder = new List<string>();
             var cPath = new List<string>();
 
             /* Get the root folders that already contain version files */
-            var searchPath = dresult;
             foreach (string s in searchPath)
             {
                 //search for the version control file inside the repository folder
@@ -47,12 +46,9 @@ namespace PersVcs
                     }
                     else //changes found - new version needed
                     {
-                        //get the name differently because its a different input
-                        var srcName = Path.GetFileName(vc.SrcLocation);
-
                         //create a new version control (capture changes, create new .xml and its
                         //row in the database with the next number, e.g. 3 becomes 4)
-                        VersionControl.SetVersionControlXml(srcName, vc.SrcLocation, vc.RepoLocation);
+                        VersionControl.SetVersionControlXml(fileName, vc.SrcLocation, vc.RepoLocation);
                     }
                 }
             }

@@ -655,10 +655,7 @@ namespace PersVcs {
 				// Prepare runs after the parameter is declared and before the loop, so every pass
 				// reuses the same compiled statement.
 				command.Prepare();
-		 	    foreach (Version tempLoopVar_item in items) {
-		 	        Version item = tempLoopVar_item;
-                    
-
+		 	    foreach (Version item in items) {
 				    // A null VerID deletes nothing for that item. The loop still continues to the
 				    // next one.
 				    command.Parameters["@VerID"].Value = item.VerID == null ? DBNull.Value : (object)item.VerID;
