@@ -53,7 +53,7 @@ namespace PersVcs
             var flInfo = dInfo.GetFiles(AST, SearchOption.AllDirectories);
             // Extension matching is exact and case sensitive, so ".TMP" is not excluded by a
             // ".tmp" entry.
-            var rpFiles = flInfo.Where<FileInfo>(fileInfo => !AppVars.IllegalExtensionsList().Contains(fileInfo.Extension)).Select<FileInfo, string>(fileInfo => fileInfo.FullName).ToList();
+            var rpFiles = flInfo.Where(fileInfo => !AppVars.IllegalExtensionsList().Contains(fileInfo.Extension)).Select(fileInfo => fileInfo.FullName).ToList();
             CreateFolders(rpFiles);
         }
 
