@@ -528,12 +528,12 @@ namespace PersVcs {
 		  
 		  // Null passes every length check and is stored as NULL. Only a non-null string longer
 		  // than 500 characters throws, and it throws before any database work.
-		  if(fileName != null && fileName.Length > 500)
-		     throw new ArgumentException("Max length for FileName is 500");
-		  if(srcLocation != null && srcLocation.Length > 500)
-		     throw new ArgumentException("Max length for SrcLocation is 500");
-		  if(repoLocation != null && repoLocation.Length > 500)
-		     throw new ArgumentException("Max length for RepoLocation is 500");
+		  if(fileName != null && fileName.Length > Version.FileNameMaxLength)
+		     throw new ArgumentException("Max length for FileName is " + Version.FileNameMaxLength);
+		  if(srcLocation != null && srcLocation.Length > Version.SrcLocationMaxLength)
+		     throw new ArgumentException("Max length for SrcLocation is " + Version.SrcLocationMaxLength);
+		  if(repoLocation != null && repoLocation.Length > Version.RepoLocationMaxLength)
+		     throw new ArgumentException("Max length for RepoLocation is " + Version.RepoLocationMaxLength);
 		  
 		  using (SqlCeCommand command = EntityBase.CreateCommand(Transaction)) {
             
@@ -564,12 +564,12 @@ namespace PersVcs {
 		/// </summary>
 		public void Create(int? verID, String fileName, String srcLocation, String repoLocation, int? currentVersion) {
 		  
-		  if(fileName != null && fileName.Length > 500)
-		     throw new ArgumentException("Max length for FileName is 500");
-		  if(srcLocation != null && srcLocation.Length > 500)
-		     throw new ArgumentException("Max length for SrcLocation is 500");
-		  if(repoLocation != null && repoLocation.Length > 500)
-		     throw new ArgumentException("Max length for RepoLocation is 500");
+		  if(fileName != null && fileName.Length > Version.FileNameMaxLength)
+		     throw new ArgumentException("Max length for FileName is " + Version.FileNameMaxLength);
+		  if(srcLocation != null && srcLocation.Length > Version.SrcLocationMaxLength)
+		     throw new ArgumentException("Max length for SrcLocation is " + Version.SrcLocationMaxLength);
+		  if(repoLocation != null && repoLocation.Length > Version.RepoLocationMaxLength)
+		     throw new ArgumentException("Max length for RepoLocation is " + Version.RepoLocationMaxLength);
 		  
 		  using (SqlCeCommand command = EntityBase.CreateCommand(Transaction)) {
             
