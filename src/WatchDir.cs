@@ -30,10 +30,10 @@ namespace PersVcs
    {
       private const string AST = "*.*";
       /// <summary>
-      /// _fTry is shared static state set by GetPath; OnChanged handles one event at a time, so
+      /// _repoPath is shared static state set by GetPath; OnChanged handles one event at a time, so
       /// overlapping events from the watcher threads do not overwrite it.
       /// </summary>
-      private static string _fTry = string.Empty;
+      private static string _repoPath = string.Empty;
 
       /// <summary>
       /// The function that detects the changes and calls a routine.
@@ -43,7 +43,7 @@ namespace PersVcs
       public static void ProcessChanges( FileSystemEventArgs e )
       {
          var name = Path.GetFileNameWithoutExtension( e.FullPath );
-         VersionControl.SetVersionControlXml( name, e.FullPath, _fTry );
+         VersionControl.SetVersionControlXml( name, e.FullPath, _repoPath );
       }
 
       /// <summary>
@@ -90,7 +90,7 @@ namespace PersVcs
       }
 
       /// <summary>
-      /// This function opens the two protobuf saved files for a _fTry search within these files.
+      /// This function opens the two protobuf saved files for a _repoPath search within these files.
       /// </summary>
       /// <param name="e">FileSystemEventArgs used in the GetPath function.</param>
       /// <exclude />
@@ -131,7 +131,7 @@ namespace PersVcs
          // e.Name of a file in a subfolder holds its relative path; the list holds bare file names.
          var fileName = Path.GetFileName( e.Name );
          // ReSharper disable once AssignNullToNotNullAttribute
-         _fTry = cFolders.Contains( fileName ) == true ? cPaths[cFolders.IndexOf( fileName )] : null;
+         _repoPath = cFolders.Contains( fileName ) == true ? cPaths[cFolders.IndexOf( fileName )] : null;
       }
       /// <summary>
       /// This function copies a file from wherever it lives to the jail, it adds a line to the version control xml file that
@@ -153,26 +153,26 @@ namespace PersVcs
          }
          var name = Path.GetFileNameWithoutExtension( e.FullPath );
 
-         // This must run before any use of _fTry, since it sets _fTry from the stored folder and
+         // This must run before any use of _repoPath, since it sets _repoPath from the stored folder and
          // path lists for this event.
          GetPathFolderData( e );
          // When the target folder is set but missing, it is created and the first record written;
          // no hash compare is done, as nothing is stored yet to compare with.
-         if( _fTry.IsNotNullOrEmpty() && _fTry.FolderExists() == false )
+         if( _repoPath.IsNotNullOrEmpty() && _repoPath.FolderExists() == false )
          {
-            Directory.CreateDirectory( _fTry );
-            VersionControl.SetVersionControlXml( name , e.FullPath , _fTry );
+            Directory.CreateDirectory( _repoPath );
+            VersionControl.SetVersionControlXml( name , e.FullPath , _repoPath );
             return;
          }
          // A file that is not in the stored list has no record to compare with.
-         if( _fTry.IsNotNullOrEmpty() == false )
+         if( _repoPath.IsNotNullOrEmpty() == false )
          {
             return;
          }
-         var ht1 = CheckHash( _fTry + AppVars.VersionControlXML );
-         var ht2 = Hasher.HashFile( e.FullPath );
+         var lastHash = CheckHash( _repoPath + AppVars.VersionControlXML );
+         var currentHash = Hasher.HashFile( e.FullPath );
          // Equal hashes mean the write changed no content, so the user is not asked for a comment.
-         if( object.Equals( ht1 , ht2 ) == true )
+         if( object.Equals( lastHash , currentHash ) == true )
          {
             return;
          }
